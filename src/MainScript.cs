@@ -202,6 +202,8 @@ public class MainScript : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
+		// The music stays silent while BM is off.
+		bgMusic.audio.mute = PlayerPrefs.GetInt ("BM") == 0;
 		// Fetched every frame so the animator follows the current ChInt after a character change.
 		anim = spriteSystem [PlayerPrefs.GetInt ("ChInt")].GetComponent<Animator> ();
 		if (start_anim == true) {
