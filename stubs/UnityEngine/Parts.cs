@@ -149,6 +149,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in GameObject.scene.ToArray())
 				Object.Destroy(g);
+			Console.WriteLine("level: " + name);
 			levels[name]();
 		}
 
