@@ -142,8 +142,9 @@ public class Game
 				s.Add(g.name + ": " + g.GetComponent<TextMesh>().text);
 		foreach (string key in new string[] { "Coins", "BgInt", "ChInt", "Mode", "Speed", "BM", "FX" })
 			s.Add(key + "=" + PlayerPrefs.GetInt(key));
-		if (GameObject.Find("Hero") != null)
-			s.Add("hero=" + GameObject.Find("Hero").transform.position.x.ToString("0.00") + "," + GameObject.Find("Hero").transform.position.y.ToString("0.00"));
+		GameObject hero = GameObject.Find("Hero");
+		if (hero != null)
+			s.Add("hero=" + hero.transform.position.x.ToString("0.00") + "," + hero.transform.position.y.ToString("0.00"));
 		s.Add("world=" + SwipeScript.j);
 		s.Add("character=" + SwipeScript.i);
 		return string.Join("  ", s);

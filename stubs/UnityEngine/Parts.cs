@@ -70,8 +70,11 @@ namespace UnityEngine
 			get
 			{
 				foreach (GameObject g in GameObject.scene)
-					if (g.activeInHierarchy && g.GetComponent<Camera>() != null)
-						return g.GetComponent<Camera>();
+				{
+					Camera c = g.GetComponent<Camera>();
+					if (c != null && g.activeInHierarchy)
+						return c;
+				}
 				return null;
 			}
 		}
