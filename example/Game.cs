@@ -54,9 +54,10 @@ public class Game
 			if (Press(w[1], 1, out Vector3 at))
 			{
 				Vector3 world = Camera.main.ScreenToWorldPoint(at);
+				float dx = float.Parse(w[2]);
 				for (int k = 1; k <= 10; k++)
 				{
-					Input.mousePosition = Camera.main.WorldToScreenPoint(world + new Vector3(float.Parse(w[2]) * k / 10f, 0f, 0f));
+					Input.mousePosition = Camera.main.WorldToScreenPoint(world + new Vector3(dx * k / 10f, 0f, 0f));
 					Engine.Frame();
 				}
 				Lift();
