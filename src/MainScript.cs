@@ -182,8 +182,9 @@ public class MainScript : MonoBehaviour
 		} else if (PlayerPrefs.GetInt ("FX") == 0) {
 			FxSwitcher.sortingOrder = 7;
 		}
-		// Adds any static coins still pending to the saved total.
+		// Adds any static coins still pending to the saved total and zeroes the counter, so they are not added twice.
 		PlayerPrefs.SetInt ("Coins", PlayerPrefs.GetInt ("Coins") + coins);
+		coins = 0;
 		// Only the saved character's collider and sprite are turned on.
 		colliderSystem [PlayerPrefs.GetInt ("ChInt")].SetActive (true);
 		spriteSystem [PlayerPrefs.GetInt ("ChInt")].SetActive (true);

@@ -122,6 +122,11 @@ public class JobTests
 		Assert.True(Count("Firework") > 0);
 		Run("tap Retry", "wait 1.3", "hit Rock", "wait 4");
 		Assert.Equal("2,0,0,0,0", PlayerPrefs.GetString("HS"));
+		// A coin still pending when the level opens again is banked once, not again at game over.
+		Run("tap Retry", "wait 1.3", "hit Coin");
+		Application.LoadLevel("Game");
+		Run("wait 1", "tap tiltControl", "wait 1", "hit Rock", "wait 4");
+		Assert.Equal(2, PlayerPrefs.GetInt("Coins"));
 	}
 
 	[Fact]
