@@ -38,8 +38,8 @@ public class MainScript : MonoBehaviour
 	public Sprite p1;
 	public Sprite p2;
 	public Sprite p3;
-	int x;
-	int k;
+	int speed;
+	int mode;
 	public GameObject hero;
 	public GameObject tilt;
 	public GameObject slide;
@@ -219,32 +219,32 @@ public class MainScript : MonoBehaviour
 		{
 			firstGame=false;
 			PlayerCH.da = true;
-			x = PlayerPrefs.GetInt ("Speed");
-			k = PlayerPrefs.GetInt ("Mode");
-			if (k == 1) {
+			speed = PlayerPrefs.GetInt ("Speed");
+			mode = PlayerPrefs.GetInt ("Mode");
+			if (mode == 1) {
 				n.sprite = m1;
 			}
-			if (k == 2) {
+			if (mode == 2) {
 				n.sprite = m2;
 			}
-			if (x == 1) {
+			if (speed == 1) {
 				p.sprite = p1;
 			}
-			if (x == 2) {
+			if (speed == 2) {
 				p.sprite = p2;
 			}
-			if (x == 3) {
+			if (speed == 3) {
 				p.sprite = p3;
 			}
 			// Speed 1, 2 and 3 map to Tilt 15, 25, 45 and Move 0.06, 0.08, 0.1. The SpeedSwitch
 			// handler repeats the same table.
-			if (x == 1) {
+			if (speed == 1) {
 				Tilt.speed = 15f;
 				Move.speed = 0.06f;
-			} else if (x == 2) {
+			} else if (speed == 2) {
 				Tilt.speed = 25f;
 				Move.speed = 0.08f;
-			} else if (x == 3) {
+			} else if (speed == 3) {
 				Tilt.speed = 45f;
 				Move.speed = 0.1f;
 			}
@@ -252,9 +252,9 @@ public class MainScript : MonoBehaviour
 			
 			// Mode 1 puts the hero under the tilt controller and mode 2 under the slide
 			// controller.
-			if (k == 1) {
+			if (mode == 1) {
 				hero.transform.parent = tilt.transform;
-			} else if (k == 2) {
+			} else if (mode == 2) {
 				hero.transform.parent = slide.transform;
 			}
 			LeanTween.moveLocalY(doubleTap, 0.1f, 0.9f).setLoopPingPong().setEase(LeanTweenType.easeInOutSine);
@@ -331,20 +331,20 @@ public class MainScript : MonoBehaviour
 						switchSound.audio.Play();
 					}
 					// Each tap cycles the speed 1 → 2 → 3 → 1 and saves it.
-					if (x == 1) {
-						x = 2;
+					if (speed == 1) {
+						speed = 2;
 						p.sprite = p2;
 						PlayerPrefs.SetInt ("Speed", 2);
 						Tilt.speed = 25f;
 						Move.speed = 0.08f;
-					} else if (x == 2) {
-						x = 3;
+					} else if (speed == 2) {
+						speed = 3;
 						p.sprite = p3;
 						PlayerPrefs.SetInt ("Speed", 3);
 						Tilt.speed = 45f;
 						Move.speed = 0.1f;
-					} else if (x == 3) {
-						x = 1;
+					} else if (speed == 3) {
+						speed = 1;
 						p.sprite = p1;
 						PlayerPrefs.SetInt ("Speed", 1);
 						Tilt.speed = 15f;
@@ -357,12 +357,12 @@ public class MainScript : MonoBehaviour
 					{
 						switchSound.audio.Play();
 					}
-					if (k == 1) {
-						k = 2;
+					if (mode == 1) {
+						mode = 2;
 						n.sprite = m2;
 						PlayerPrefs.SetInt ("Mode", 2);
-					} else if (k == 2) {
-						k = 1;
+					} else if (mode == 2) {
+						mode = 1;
 						n.sprite = m1;
 						PlayerPrefs.SetInt ("Mode", 1);
 					}
@@ -400,9 +400,9 @@ public class MainScript : MonoBehaviour
 						goOn = false;
 						data = false;
 						fullAdDestroy = true;
-						if (k == 1) {
+						if (mode == 1) {
 							hero.transform.parent = tilt.transform;
-						} else if (k == 2) {
+						} else if (mode == 2) {
 							hero.transform.parent = slide.transform;
 						}
 						LeanTween.cancel(GameObject.Find ("UI/Buttons/Retry"));
