@@ -23,9 +23,9 @@ public class MainScript : MonoBehaviour
 	private bool data;
 	public GameObject buttons;
 	int set;
-	GameObject change;
-	bool s1;
-	bool s2;
+	GameObject settingsBg;
+	bool settingsOpen;
+	bool spinBack;
 	public SpriteRenderer SettingsIcon;
 	public SpriteRenderer ShareIcon;
 	public GameObject SettingsContent;
@@ -303,21 +303,21 @@ public class MainScript : MonoBehaviour
 		if (set == 1) {
 			m = 0;
 			l = l + Time.deltaTime * smooth;
-			change.transform.localScale = new Vector3 (Mathf.Lerp (0, 1.3f, l), Mathf.Lerp (0, 1.3f, l), 1);
-			if (s1 == true) {
-				change.transform.Rotate (Vector3.forward * Time.deltaTime *4);
+			settingsBg.transform.localScale = new Vector3 (Mathf.Lerp (0, 1.3f, l), Mathf.Lerp (0, 1.3f, l), 1);
+			if (settingsOpen == true) {
+				settingsBg.transform.Rotate (Vector3.forward * Time.deltaTime *4);
 			}
-			if (s2 == true) {
-				change.transform.Rotate (Vector3.back * Time.deltaTime *4);
+			if (spinBack == true) {
+				settingsBg.transform.Rotate (Vector3.back * Time.deltaTime *4);
 			}
 		} 
 		if (set == 2) {
 			l = 0;
 			m = m + Time.deltaTime * smooth;
-			change.transform.localScale = new Vector3 (Mathf.Lerp (1.3f, 0, m), Mathf.Lerp (1.3f, 0, m), 1);
+			settingsBg.transform.localScale = new Vector3 (Mathf.Lerp (1.3f, 0, m), Mathf.Lerp (1.3f, 0, m), 1);
 			// Lerp returns exactly 0 once m reaches 1, so this exact compare does end the closing
 			// state.
-			if (change.transform.localScale == new Vector3(0f, 0f ,1f)) {
+			if (settingsBg.transform.localScale == new Vector3(0f, 0f ,1f)) {
 				set=0;
 			}
 		}
@@ -471,16 +471,16 @@ public class MainScript : MonoBehaviour
 						settings_wave.Play();
 						ShareIcon.sortingOrder = 3;
 						SettingsIcon.sortingOrder = 5; 
-						change = GameObject.Find ("UI/Buttons/Settings/Bg");
+						settingsBg = GameObject.Find ("UI/Buttons/Settings/Bg");
 						// A first tap opens the panel and blocks Share and Retry. A second tap
 						// closes it and unblocks them.
 						if (set == 0) {
-							s1 = true;
+							settingsOpen = true;
 							set = 1;
 							GameObject.Find ("UI/Buttons/Share").collider.enabled = false;
 							GameObject.Find ("UI/Buttons/Retry").collider.enabled = false;
 						} else if (set == 1) {
-							s1 = false;
+							settingsOpen = false;
 							set = 2;
 							SettingsContent.SetActive (false);
 							GameObject.Find ("UI/Buttons/Share").collider.enabled = true;
@@ -542,7 +542,7 @@ public class MainScript : MonoBehaviour
 		}
 		// Lerp yields exactly 1.3 once l reaches 1, so the content appears only when the panel is
 		// fully open.
-		if (s1 == true && GameObject.Find ("UI/Buttons/Settings/Bg").transform.localScale == new Vector3 (1.3f, 1.3f, 1f)) {
+		if (settingsOpen == true && GameObject.Find ("UI/Buttons/Settings/Bg").transform.localScale == new Vector3 (1.3f, 1.3f, 1f)) {
 			if (SettingsContent.activeSelf== false) {
 				SettingsContent.SetActive(true);
 			}
