@@ -10,7 +10,7 @@ public class Ads : MonoBehaviour
     };
     private RevMob revmob;
     private RevMobFullscreen fullsc;
-    private bool data;
+    private bool bannerMade;
     
     void Awake ()
     {
@@ -21,11 +21,11 @@ public class Ads : MonoBehaviour
     void Update()
     {
         // The banner is made once, on the first frame MainScript.auto is true.
-        if(!data)
+        if(!bannerMade)
         {
             if(MainScript.auto)
             {
-                data = true;
+                bannerMade = true;
                 RevMobBanner banner = revmob.CreateBanner();
                 // Full width, one 7.5th of the screen tall. For example, 1920 / 7.5 = 256 pixels.
                 banner = revmob.CreateBanner(RevMob.Position.BOTTOM, 0, 0, Screen.width, (int)(Screen.height / 7.5f));

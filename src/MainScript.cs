@@ -20,7 +20,7 @@ public class MainScript : MonoBehaviour
 	float l;
 	float m;
 	private bool isProcessing;
-	private bool data;
+	private bool menuUnlocked;
 	public GameObject buttons;
 	int set;
 	GameObject settingsBg;
@@ -96,7 +96,7 @@ public class MainScript : MonoBehaviour
 	public GameObject coinObject;
 	int coinInt;
 	public GameObject[] WorldSpecialItem;
-	int how;
+	int spawnCount;
 	/// <summary>
 	/// Bounces the Retry button forever. The Retry tap cancels it, and ActivIsFalse puts the button
 	/// back at intialPosRetry.
@@ -288,13 +288,13 @@ public class MainScript : MonoBehaviour
 			GameObject.Find ("UI/Buttons/Rank").transform.localScale = new Vector3 (Mathf.Lerp (0.95f, 0, j - delay), Mathf.Lerp (0.95f, 0, j - delay), 1f);
 			GameObject.Find ("UI/Buttons/Share").transform.localScale = new Vector3 (Mathf.Lerp (0.705f, 0, j - delay), Mathf.Lerp (0.705f, 0, j - delay), 1f);
 		}
-		if (data == false) {
+		if (menuUnlocked == false) {
 			if (auto == true)
 			{
 				// Compared with 1.278 rather than 1.28 so a float just short of full size still
-				// counts. `data` makes this unlock goOn only once per game over.
+				// counts. `menuUnlocked` makes this unlock goOn only once per game over.
 				if (GameObject.Find ("UI/Buttons/Retry").transform.localScale.x > 1.278f) {
-					data=true;
+					menuUnlocked=true;
 					goOn=true;
 				}
 			}
@@ -398,7 +398,7 @@ public class MainScript : MonoBehaviour
 					// nothing until the menu is ready again.
 					if (goOn == true) {
 						goOn = false;
-						data = false;
+						menuUnlocked = false;
 						fullAdDestroy = true;
 						if (mode == 1) {
 							hero.transform.parent = tilt.transform;
@@ -455,7 +455,7 @@ public class MainScript : MonoBehaviour
 						// Clears the score and the spawn count so the first three spawns of the
 						// new run are coins again.
 						Scor.score = 0;
-						how=0;
+						spawnCount=0;
 						auto = false;
 						InvokeRepeating ("CreateObstacle", 0.1f, 1.6f);
 						
@@ -642,8 +642,8 @@ public class MainScript : MonoBehaviour
 	}
 	void CreateObstacle()
 	{
-		// `how` counts spawns since the last restart.
-		how++;
+		// Counts the spawns since the last restart.
+		spawnCount++;
 		// The integer Range excludes its upper bound, so coinInt is 1..50. Below 25 means 24 of 50
 		// cases (48%) give a coin and the rest give the world's special item.
 		coinInt = UnityEngine.Random.Range(1,51);
@@ -653,7 +653,7 @@ public class MainScript : MonoBehaviour
 		{
 			obj= Instantiate(rocks[bg], new Vector3(0f, -10f, 0f), Quaternion.identity)as GameObject;
 			// The first three spawns of a run always carry a coin.
-			if(how > 3)
+			if(spawnCount > 3)
 			{
 				if(coinInt < 25)
 				{
@@ -670,7 +670,7 @@ public class MainScript : MonoBehaviour
 		if (bg == 3) {
 			// World 3 picks one of rocks 3..6 at random. World 4 below picks rocks 7 or 8.
 			obj= Instantiate(rocks[UnityEngine.Random.Range (3, 7)], new Vector3(0f, -10f, 0f), Quaternion.identity)as GameObject;
-			if(how > 3)
+			if(spawnCount > 3)
 			{
 				if(coinInt < 25)
 				{
@@ -686,7 +686,7 @@ public class MainScript : MonoBehaviour
 		}
 		if (bg == 4) {
 			obj= Instantiate(rocks[UnityEngine.Random.Range (7, 9)], new Vector3(0f, -10f, 0f), Quaternion.identity)as GameObject;
-			if(how > 3)
+			if(spawnCount > 3)
 			{
 				if(coinInt < 25)
 				{
