@@ -20,10 +20,10 @@ public class Ads : MonoBehaviour
     
     void Update()
     {
-        // The banner is made once, on the first frame MainScript.auto is true.
+        // The banner is made once, on the first frame MainScript.gameOver is true.
         if(!bannerMade)
         {
-            if(MainScript.auto)
+            if(MainScript.gameOver)
             {
                 bannerMade = true;
                 RevMobBanner banner = revmob.CreateBanner();

@@ -72,7 +72,7 @@ public class MainScript : MonoBehaviour
 	public AudioClip[] soundPack;
 	public GameObject whoosh;
 	public Vector3 intialPosRetry;
-	public static bool auto;
+	public static bool gameOver;
 	public string[] leaderBoardCodes;
 	Vector3 initial_pos;
 	public static int coins;
@@ -289,7 +289,7 @@ public class MainScript : MonoBehaviour
 			GameObject.Find ("UI/Buttons/Share").transform.localScale = new Vector3 (Mathf.Lerp (0.705f, 0, j - delay), Mathf.Lerp (0.705f, 0, j - delay), 1f);
 		}
 		if (menuUnlocked == false) {
-			if (auto == true)
+			if (gameOver == true)
 			{
 				// Compared with 1.278 rather than 1.28 so a float just short of full size still
 				// counts. `menuUnlocked` makes this unlock goOn only once per game over.
@@ -456,7 +456,7 @@ public class MainScript : MonoBehaviour
 						// new run are coins again.
 						Scor.score = 0;
 						spawnCount=0;
-						auto = false;
+						gameOver = false;
 						InvokeRepeating ("CreateObstacle", 0.1f, 1.6f);
 						
 					}
@@ -564,10 +564,10 @@ public class MainScript : MonoBehaviour
 			particleGo = false;
 			StartCoroutine (StartFireWorks ());
 		}
-		// Game over when the hero drops below -6.5. `auto` makes this block run once per run,
+		// Game over when the hero drops below -6.5. `gameOver` makes this block run once per run,
 		// until Retry clears it.
-		if (hero.transform.position.y < -6.5 && auto == false) {
-			auto = true;
+		if (hero.transform.position.y < -6.5 && gameOver == false) {
+			gameOver = true;
 			if(PlayerPrefs.GetInt("FX")==1)
 			{
 				whoosh.audio.Play();
