@@ -101,7 +101,7 @@ public class MainScript : MonoBehaviour
 	/// Bounces the Retry button forever. The Retry tap cancels it, and ActivIsFalse puts the button
 	/// back at intialPosRetry.
 	/// </summary>
-	void goOnn()
+	void BounceRetry()
 	{
 		LeanTween.moveY(GameObject.Find("UI/Buttons/Retry"), -2.67f, 0.6f).setRepeat(-1).setLoopPingPong().setEase(LeanTweenType.easeInBounce).setDelay(0.3f);
 	}
@@ -441,7 +441,7 @@ public class MainScript : MonoBehaviour
 						}
 						//chs
 						chs = PlayerPrefsX.GetBoolArray ("CH");
-						// A locked character leaves ChInt unchanged, so line 403 turns on the
+						// A locked character leaves ChInt unchanged, so the colliderSystem line below turns on the
 						// previously saved character.
 						if (chs [SwipeScript.i] == true) {
 							spriteSystem [SwipeScript.i].SetActive (true);
@@ -574,7 +574,7 @@ public class MainScript : MonoBehaviour
 			}
 			LeanTween.scaleX (sbg, 6f, 0.6f).setEase (LeanTweenType.easeOutElastic).setDelay (0.36f);
 			LeanTween.scaleX (sch, 6f, 0.6f).setEase (LeanTweenType.easeOutElastic).setDelay (0.48f);
-			LeanTween.scaleX (group, 1f, 0.6f).setEase (LeanTweenType.easeOutElastic).setDelay (0.6f).setOnComplete (goOnn);
+			LeanTween.scaleX (group, 1f, 0.6f).setEase (LeanTweenType.easeOutElastic).setDelay (0.6f).setOnComplete (BounceRetry);
 			gogo = false;
 			buttons.transform.localPosition = new Vector3 (0f, -0.6f, 0f);
 			particleEffect.SetActive(false);
@@ -600,7 +600,7 @@ public class MainScript : MonoBehaviour
 			//Call High Score;
 			if(succes==true)
 			{
-				Social.ReportScore(highscVerify[PlayerPrefs.GetInt("BgInt")], leaderBoardCodes[PlayerPrefs.GetInt("BgInt")], (bool successss) => {});
+				Social.ReportScore(highscVerify[PlayerPrefs.GetInt("BgInt")], leaderBoardCodes[PlayerPrefs.GetInt("BgInt")], (bool reported) => {});
 			}
 		}
 		// Spawning stops while the player is stopping.
@@ -744,7 +744,7 @@ public class MainScript : MonoBehaviour
 				{
 					succes=true;
 					goOn=true;
-					Social.ReportScore(highscVerify[SwipeScript.j], leaderBoardCodes[SwipeScript.j], (bool successs) => {});
+					Social.ReportScore(highscVerify[SwipeScript.j], leaderBoardCodes[SwipeScript.j], (bool reported) => {});
 					((PlayGamesPlatform) Social.Active).ShowLeaderboardUI(leaderBoardCodes[SwipeScript.j]);
 				}
 				else 
