@@ -23,9 +23,9 @@ public class Load : MonoBehaviour
 	{
 		LeanTween.moveY(logo, 2.35f, 0.8f).setEase(LeanTweenType.easeInOutSine).setLoopPingPong();
 
-		tiltControlSprite.renderer.material.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-		slideControlSprite.renderer.material.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
-		TouchNowFadeIn.GetComponent<TextMesh>().renderer.material.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
+		tiltControlSprite.renderer.material.color = Color.white;
+		slideControlSprite.renderer.material.color = Color.white;
+		TouchNowFadeIn.GetComponent<TextMesh>().renderer.material.color = Color.white;
 	}
 
 	void Update ()

@@ -587,7 +587,7 @@ public class MainScript : MonoBehaviour
 			hero.rigidbody2D.isKinematic = true;
 			hero.rigidbody2D.gravityScale = 0;
 			hero.rigidbody2D.isKinematic = false;
-			hero.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+			hero.transform.localRotation = Quaternion.identity;
 			hero.transform.position = initial_pos;
 			PlayerCH.stoping=false;
 			// Best scores are kept per world, at index BgInt. A higher score replaces the saved
