@@ -146,8 +146,8 @@ public class Game
 		GameObject hero = GameObject.Find("Hero");
 		if (hero != null)
 			s.Add("hero=" + hero.transform.position.x.ToString("0.00") + "," + hero.transform.position.y.ToString("0.00"));
-		s.Add("world=" + SwipeScript.j);
-		s.Add("character=" + SwipeScript.i);
+		s.Add("world=" + SwipeScript.world);
+		s.Add("character=" + SwipeScript.character);
 		return string.Join("  ", s);
 	}
 }

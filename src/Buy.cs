@@ -43,8 +43,8 @@ public class Buy : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-        PriceText.text = price[SwipeScript.j];
-        PriceTextCh.text = priceCh[SwipeScript.i];
+        PriceText.text = price[SwipeScript.world];
+        PriceTextCh.text = priceCh[SwipeScript.character];
 
         RaycastHit hit; 
 
@@ -59,22 +59,22 @@ public class Buy : MonoBehaviour {
                     {
                         if(Input.GetTouch(i).tapCount == 2)
                         {
-                            // SwipeScript.j picks the shown background. It must be unowned, and
+                            // SwipeScript.world picks the shown background. It must be unowned, and
                             // coins must cover the price. For example, 100 coins buys a 100 item
                             // and leaves 0.
-                            if(hit.transform.name == "ScrollBackground" && !storeVerify[SwipeScript.j] && PlayerPrefs.GetInt("Coins") - price[SwipeScript.j] >= 0)
+                            if(hit.transform.name == "ScrollBackground" && !storeVerify[SwipeScript.world] && PlayerPrefs.GetInt("Coins") - price[SwipeScript.world] >= 0)
                             {
-                                PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - price[SwipeScript.j]);
-                                storeVerify[SwipeScript.j] = true;
+                                PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - price[SwipeScript.world]);
+                                storeVerify[SwipeScript.world] = true;
                                 PlayerPrefsX.SetBoolArray("BG", storeVerify);
                                 // Reloads from PlayerPrefs so MainScript sees the saved ownership.
                                 MainScript.bgs = PlayerPrefsX.GetBoolArray("BG"); 
                             }
-                            // SwipeScript.i picks the shown character, under the same rules.
-                            if (hit.transform.name == "ScrollCharacter" && !storeVerifyCh[SwipeScript.i] && PlayerPrefs.GetInt("Coins") - priceCh[SwipeScript.i] >= 0)
+                            // SwipeScript.character picks the shown character, under the same rules.
+                            if (hit.transform.name == "ScrollCharacter" && !storeVerifyCh[SwipeScript.character] && PlayerPrefs.GetInt("Coins") - priceCh[SwipeScript.character] >= 0)
                             {
-                                PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - priceCh[SwipeScript.i]);
-                                storeVerifyCh[SwipeScript.i] = true;
+                                PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") - priceCh[SwipeScript.character]);
+                                storeVerifyCh[SwipeScript.character] = true;
                                 PlayerPrefsX.SetBoolArray("CH", storeVerifyCh);
                                 MainScript.chs = PlayerPrefsX.GetBoolArray("CH"); 
                             }

@@ -266,7 +266,7 @@ public class MainScript : MonoBehaviour
 			InvokeRepeating ("CreateObstacle", 0.1f, 1.6f);	
 		}
 		// The shown best score follows the world the player has swiped to.
-		HighScore.hs = highscVerify[SwipeScript.j];
+		HighScore.hs = highscVerify[SwipeScript.world];
 		if (activ == true) {
 			j = 0;
 			// Mathf.Lerp clamps t to 0..1, so Retry waits `delay` seconds before growing. For
@@ -426,14 +426,14 @@ public class MainScript : MonoBehaviour
 						bgs = PlayerPrefsX.GetBoolArray ("BG");
 						// The swiped world is applied only if it is unlocked. Otherwise the
 						// selector resets and the saved world's music is restored.
-						if (bgs [SwipeScript.j] == true) {
+						if (bgs [SwipeScript.world] == true) {
 							// Flags HighScore when the world changes from the saved one.
-							if(SwipeScript.j!=PlayerPrefs.GetInt("BgInt"))
+							if(SwipeScript.world!=PlayerPrefs.GetInt("BgInt"))
 							{
 								HighScore.diferit=true;
 							}
-							bg.texture = bgSprites [SwipeScript.j];
-							PlayerPrefs.SetInt ("BgInt", SwipeScript.j);
+							bg.texture = bgSprites [SwipeScript.world];
+							PlayerPrefs.SetInt ("BgInt", SwipeScript.world);
 						} else {
 							SwipeScript.refresh = true;
 							bgMusic.audio.clip=soundPack[PlayerPrefs.GetInt("BgInt")];
@@ -443,9 +443,9 @@ public class MainScript : MonoBehaviour
 						chs = PlayerPrefsX.GetBoolArray ("CH");
 						// A locked character leaves ChInt unchanged, so the colliderSystem line below turns on the
 						// previously saved character.
-						if (chs [SwipeScript.i] == true) {
-							spriteSystem [SwipeScript.i].SetActive (true);
-							PlayerPrefs.SetInt ("ChInt", SwipeScript.i);
+						if (chs [SwipeScript.character] == true) {
+							spriteSystem [SwipeScript.character].SetActive (true);
+							PlayerPrefs.SetInt ("ChInt", SwipeScript.character);
 						} else {
 							SwipeScript.refreshCh = true;
 						}
@@ -521,7 +521,7 @@ public class MainScript : MonoBehaviour
 		}
 	}
 		// The lock arrows, price and double-tap hint show only for locked worlds and characters.
-		if (bgs [SwipeScript.j] == true) {
+		if (bgs [SwipeScript.world] == true) {
 			sageti.SetActive(false);
 			priceText.SetActive(false);
 			doubleTap1.SetActive(false);
@@ -530,7 +530,7 @@ public class MainScript : MonoBehaviour
 			priceText.SetActive(true);
 			doubleTap1.SetActive(true);
 		}
-		if (chs [SwipeScript.i] == true) {
+		if (chs [SwipeScript.character] == true) {
 			sagetiCh.SetActive(false);
 			priceTextCh.SetActive(false);
 			doubleTap2.SetActive(false);
@@ -733,7 +733,7 @@ public class MainScript : MonoBehaviour
 		// Every branch sets goOn back to true so the menu unlocks whatever the sign-in result.
 		if(succes==true)
 		{
-			((PlayGamesPlatform) Social.Active).ShowLeaderboardUI(leaderBoardCodes[SwipeScript.j]);
+			((PlayGamesPlatform) Social.Active).ShowLeaderboardUI(leaderBoardCodes[SwipeScript.world]);
 			goOn=true;
 		}
 		else {
@@ -744,8 +744,8 @@ public class MainScript : MonoBehaviour
 				{
 					succes=true;
 					goOn=true;
-					Social.ReportScore(highscVerify[SwipeScript.j], leaderBoardCodes[SwipeScript.j], (bool reported) => {});
-					((PlayGamesPlatform) Social.Active).ShowLeaderboardUI(leaderBoardCodes[SwipeScript.j]);
+					Social.ReportScore(highscVerify[SwipeScript.world], leaderBoardCodes[SwipeScript.world], (bool reported) => {});
+					((PlayGamesPlatform) Social.Active).ShowLeaderboardUI(leaderBoardCodes[SwipeScript.world]);
 				}
 				else 
 				{

@@ -2,9 +2,8 @@ using UnityEngine;
 
 public class SwipeScript : MonoBehaviour
 {
-	// j is the shown world and i the shown character.
-	public static int i;
-	public static int j;
+	public static int character;
+	public static int world;
 	public static bool refresh;
 	public static bool refreshCh;
 	Transform swiped;
@@ -12,8 +11,8 @@ public class SwipeScript : MonoBehaviour
 
 	void Start()
 	{
-		j = PlayerPrefs.GetInt("BgInt");
-		i = PlayerPrefs.GetInt("ChInt");
+		world = PlayerPrefs.GetInt("BgInt");
+		character = PlayerPrefs.GetInt("ChInt");
 	}
 
 	void Update()
@@ -22,12 +21,12 @@ public class SwipeScript : MonoBehaviour
 		if (refresh == true)
 		{
 			refresh = false;
-			j = PlayerPrefs.GetInt("BgInt");
+			world = PlayerPrefs.GetInt("BgInt");
 		}
 		if (refreshCh == true)
 		{
 			refreshCh = false;
-			i = PlayerPrefs.GetInt("ChInt");
+			character = PlayerPrefs.GetInt("ChInt");
 		}
 		RaycastHit hit;
 		if (Input.GetMouseButtonDown(0) && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit))
@@ -45,10 +44,10 @@ public class SwipeScript : MonoBehaviour
 				step = -1;
 			}
 			if (swiped.name == "ScrollBackground") {
-				j = Mathf.Clamp(j + step, 0, MainScript.bgs.Length - 1);
+				world = Mathf.Clamp(world + step, 0, MainScript.bgs.Length - 1);
 			}
 			if (swiped.name == "ScrollCharacter") {
-				i = Mathf.Clamp(i + step, 0, MainScript.chs.Length - 1);
+				character = Mathf.Clamp(character + step, 0, MainScript.chs.Length - 1);
 			}
 			swiped = null;
 		}

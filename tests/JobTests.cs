@@ -137,15 +137,15 @@ public class JobTests
 		Run(GameOver);
 		Assert.Null(Find("Arrows"));
 		Run("swipe ScrollBackground -1", "wait 0.1");
-		Assert.Equal(1, SwipeScript.j);
+		Assert.Equal(1, SwipeScript.world);
 		Assert.True(Find("Arrows").activeSelf && Find("DoubleTap1").activeSelf);
 		Assert.Equal("20", Text("Price"));
 		Assert.Equal("9", Text("Best"));
 		Run("swipe ScrollBackground 1", "swipe ScrollCharacter -1", "wait 0.1");
-		Assert.Equal(0, SwipeScript.j);
+		Assert.Equal(0, SwipeScript.world);
 		Assert.Null(Find("Arrows"));
 		Assert.Equal("5", Text("Best"));
-		Assert.Equal(1, SwipeScript.i);
+		Assert.Equal(1, SwipeScript.character);
 		Assert.Equal("10", Text("PriceCh"));
 		Assert.True(Find("ArrowsCh").activeSelf);
 	}
@@ -179,7 +179,7 @@ public class JobTests
 		shown = Run("hit Rock", "wait 4", "swipe ScrollBackground -1", "tap Retry");
 		Assert.Contains("sound: Music World1", shown);
 		Assert.Equal(1, PlayerPrefs.GetInt("BgInt"));
-		Assert.Equal(1, SwipeScript.j);
+		Assert.Equal(1, SwipeScript.world);
 	}
 
 	[Fact]
