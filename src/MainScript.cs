@@ -218,7 +218,7 @@ public class MainScript : MonoBehaviour
 		if (firstGame == true)
 		{
 			firstGame=false;
-			PlayerCH.da = true;
+			PlayerCH.started = true;
 			speed = PlayerPrefs.GetInt ("Speed");
 			mode = PlayerPrefs.GetInt ("Mode");
 			if (mode == 1) {

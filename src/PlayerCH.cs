@@ -4,12 +4,12 @@ public class PlayerCH : MonoBehaviour
 {
 	public static bool fullAd;
 	public static bool stoping;
-	public static bool da;
+	public static bool started;
 
 	void OnTriggerEnter2D(Collider2D other)
 	{
 		// Nothing counts until the first game has started.
-		if (da == true)
+		if (started == true)
 		{
 			// A coin adds one to the run's coins and is picked up.
 			if (other.name.StartsWith("Coin"))
