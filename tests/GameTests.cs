@@ -7,12 +7,12 @@ using Xunit;
 // The scripts share static state: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job (../shared/JOBS.md), through the start's levels and typed commands.
-public class JobTests
+// One test for each thing the game does, through the start's levels and typed commands.
+public class GameTests
 {
 	StringWriter printed = new StringWriter();
 
-	public JobTests()
+	public GameTests()
 	{
 		Console.SetOut(printed);
 		PlayerPrefs.DeleteAll();
@@ -32,7 +32,7 @@ public class JobTests
 	static readonly string[] GameOver = { "tap tiltControl", "wait 1", "hit Rock", "wait 4" };
 
 	[Fact]
-	public void Job01_LoadingBarOpensGameOncePast13_4()
+	public void LoadingBarOpensGameOncePast13_4()
 	{
 		Game.Launch(null);
 		Application.LoadLevel("Loading");
@@ -48,7 +48,7 @@ public class JobTests
 	[Theory]
 	[InlineData("tiltControl", 1, "TiltController")]
 	[InlineData("slideControl", 2, "SlideController")]
-	public void Job02_TitleChoiceStartsFirstRun(string control, int mode, string controller)
+	public void TitleChoiceStartsFirstRun(string control, int mode, string controller)
 	{
 		Game.Launch(null);
 		Assert.Contains("sound: ButtonSound", Run("tap " + control, "wait 0.6"));
@@ -64,7 +64,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job03_TiltAndDragSteerOnceLive()
+	public void TiltAndDragSteerOnceLive()
 	{
 		Game.Launch(null);
 		Run("tilt 0.5", "swipe Hero 1", "wait 0.5");
@@ -82,7 +82,7 @@ public class JobTests
 	[InlineData(0, "0")]
 	[InlineData(3, "3456")]
 	[InlineData(4, "78")]
-	public void Job04_ObstaclesUseTheWorldsRocksAndCarryCoinsFirst(int world, string rocks)
+	public void ObstaclesUseTheWorldsRocksAndCarryCoinsFirst(int world, string rocks)
 	{
 		PlayerPrefs.SetInt("BgInt", world);
 		Game.Launch(null);
@@ -95,7 +95,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job05_CoinsArePickedUpAndScoreCounts()
+	public void CoinsArePickedUpAndScoreCounts()
 	{
 		Game.Launch(null);
 		Run("tap tiltControl", "wait 3.4", "hit Coin", "hit Coin");
@@ -107,7 +107,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job06_CrashEndsRunAndGameOverBanksCoinsAndBest()
+	public void CrashEndsRunAndGameOverBanksCoinsAndBest()
 	{
 		Game.Launch("player");
 		string shown = Run("tap tiltControl", "wait 3.4", "hit Coin", "hit Rock", "wait 0.5");
@@ -130,7 +130,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job07_SwipesShowWorldsAndCharactersWithLocks()
+	public void SwipesShowWorldsAndCharactersWithLocks()
 	{
 		PlayerPrefsX.SetIntArray("HS", new int[] { 5, 9, 0, 0, 0 });
 		Game.Launch(null);
@@ -151,7 +151,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job08_DoubleTapBuysWhenCoinsCoverThePrice()
+	public void DoubleTapBuysWhenCoinsCoverThePrice()
 	{
 		PlayerPrefs.SetInt("Coins", 30);
 		Game.Launch(null);
@@ -165,7 +165,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job09_RetryStartsNewRunWithOwnedWorldOnly()
+	public void RetryStartsNewRunWithOwnedWorldOnly()
 	{
 		PlayerPrefsX.SetBoolArray("BG", new bool[] { true, true, false, false, false });
 		Game.Launch(null);
@@ -183,7 +183,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job10_SettingsPanelSwitches()
+	public void SettingsPanelSwitches()
 	{
 		Game.Launch(null);
 		Run(GameOver);
@@ -210,7 +210,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job11_ShareSendsIntentThroughChooser()
+	public void ShareSendsIntentThroughChooser()
 	{
 		Game.Launch(null);
 		Run(GameOver);
@@ -223,7 +223,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job12_RankSignsInReportsAndShowsBoard()
+	public void RankSignsInReportsAndShowsBoard()
 	{
 		PlayerPrefsX.SetIntArray("HS", new int[] { 0, 7, 0, 0, 0 });
 		Game.Launch(null);
@@ -237,7 +237,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job13_AdsBannerOnceFullscreenPerCrashBackQuits()
+	public void AdsBannerOnceFullscreenPerCrashBackQuits()
 	{
 		Game.Launch(null);
 		Run(GameOver);
@@ -250,7 +250,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job14_CameraShakesAndComesToRest()
+	public void CameraShakesAndComesToRest()
 	{
 		Game.Launch(null);
 		Run("wait 0.1");
@@ -261,7 +261,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job15_FirstLaunchDefaultsSecondLaunchKeeps()
+	public void FirstLaunchDefaultsSecondLaunchKeeps()
 	{
 		Game.Launch(null);
 		Assert.Equal("0,0,0,0,0", PlayerPrefs.GetString("HS"));
